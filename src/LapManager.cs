@@ -126,9 +126,9 @@ public class LapManager : MonoBehaviour {
             OneTime = false;
             TempDriftCounterTxt.color = OrigionalColor;
             DriftTemporaryCount = DriftTemporaryCount + 8;
-            // The count rises by 8 per frame, so it lands exactly on 2000, 4000 and 5000. On those
-            // values no range matches and the final else clears every multiplier flag. A drift
-            // ending there adds only the base amount. The growth rate follows the frame rate.
+            // The count rises by 8 per frame, so it lands exactly on 2000, 4000 and 5000. Each of
+            // those values starts the band above it: 2000 is x3, 4000 is x4 and 5000 is x5. The
+            // growth rate follows the frame rate.
             if(DriftTemporaryCount >500 && DriftTemporaryCount<2000)
             {
                 x2 = true;
@@ -136,20 +136,20 @@ public class LapManager : MonoBehaviour {
 
                
             }
-            else if (DriftTemporaryCount > 2000 && DriftTemporaryCount < 4000)
+            else if (DriftTemporaryCount >= 2000 && DriftTemporaryCount < 4000)
             {
                 Xstate.text = "x3";
                 x3 = true;
                 x2 = false;
             }
-            else if (DriftTemporaryCount > 4000 && DriftTemporaryCount < 5000)
+            else if (DriftTemporaryCount >= 4000 && DriftTemporaryCount < 5000)
             {
                 Xstate.text = "x4";
                 x4 = true;
                 x3 = false;
                 x2 = false;
             }
-            else if (DriftTemporaryCount > 5000)
+            else if (DriftTemporaryCount >= 5000)
             {
                 Xstate.text = "x5";
                 x5 = true;

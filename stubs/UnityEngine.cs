@@ -20,8 +20,8 @@ namespace UnityEngine
 		public static bool quit;
 		internal static int? pending;
 		static List<GameObject> kept = new List<GameObject>();
-		static List<(MonoBehaviour owner, float at, Action run)> timers = new List<(MonoBehaviour, float, Action)>();
-		static float now;
+		static List<(MonoBehaviour owner, double at, Action run)> timers = new List<(MonoBehaviour, double, Action)>();
+		static double now;
 
 		internal static void Keep(GameObject target) { kept.Add(target); }
 

@@ -34,10 +34,12 @@ public class Play
 		Run(commands);
 	}
 
-	// Level1 from the menu, through the level selection.
+	// From the menu to Level1, through the level selection.
+	public static readonly string[] ToLevel1 = { "click UiManager.Play LevelSelection", "click LevelSelectionScript.SelectVehicle" };
+
 	public static Play Race(params string[] commands)
 	{
-		var play = new Play("click UiManager.Play LevelSelection", "click LevelSelectionScript.SelectVehicle");
+		var play = new Play(ToLevel1);
 		play.Run(commands);
 		return play;
 	}
