@@ -99,8 +99,8 @@ public class LevelSelectionScript : MonoBehaviour {
 		}
 		if(LevelNumber==3)
 		{
-			VehiclePrice.text="50,000";
-			BuyVehiclePrice.text="50,000";
+			VehiclePrice.text="45,000";
+			BuyVehiclePrice.text="45,000";
 		}
 		if(LevelNumber==4)
 		{

@@ -7,8 +7,8 @@ using System.Collections.Generic;
 namespace UnityEngine.Purchasing
 {
 	public enum ProductType { Consumable, NonConsumable }
-	public enum PurchaseProcessingResult { Complete, Pending }
-	public enum InitializationFailureReason { PurchasingUnavailable }
+	public enum PurchaseProcessingResult { Complete }
+	public enum InitializationFailureReason { }
 	public enum PurchaseFailureReason { PaymentDeclined }
 
 	public interface IPurchasingModule { }

@@ -22,4 +22,17 @@ public class AdTests
 		PlayerPrefs.SetInt("AdsRemovel", 1);
 		Assert.Equal("", ShowAll());
 	}
+
+	[Theory]
+	[InlineData("Menu", "AdObject")]
+	[InlineData("VehicleSelection", "AdObject|Noads")]
+	[InlineData("LevelSelection", "AdObject|Noads")]
+	public void TheScreensHideTheirAdObjectsOnceAdsAreRemoved(string scene, string adObjects)
+	{
+		var play = new Play();
+		PlayerPrefs.SetInt("AdsRemovel", 1);
+		play.Run("click UiFunctions.StartLevel " + scene);
+		foreach (var name in adObjects.Split('|'))
+			Assert.False(Play.Find(name).activeSelf);
+	}
 }
