@@ -80,7 +80,7 @@ public static class Scenes
 	static object Make(Type type, string name, bool hidden)
 	{
 		if (type == typeof(AudioClip))
-			return new AudioClip { name = name };
+			return new AudioClip();
 		if (typeof(MonoBehaviour).IsAssignableFrom(type))
 		{
 			var script = Engine.Objects.Select(o => o.GetComponent(type)).FirstOrDefault(c => c != null);

@@ -22,14 +22,14 @@ public class Play
 		.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
 		.Where(f => !f.IsInitOnly && !f.IsLiteral).ToDictionary(f => f, f => f.GetValue(null));
 
-	public readonly StringWriter Printed = new StringWriter();
+	readonly StringWriter printed = new StringWriter();
 
 	public Play(params string[] commands)
 	{
 		// Fresh collections and settings objects stand in for the ones the launch made.
 		foreach (var (field, value) in launch)
 			field.SetValue(null, value == null || value is string || value.GetType().IsValueType ? value : Activator.CreateInstance(value.GetType()));
-		Console.SetOut(Printed);
+		Console.SetOut(printed);
 		Game.Start();
 		Run(commands);
 	}
@@ -53,8 +53,8 @@ public class Play
 	// What the game printed since the last call.
 	public string News()
 	{
-		var news = Printed.ToString();
-		Printed.GetStringBuilder().Clear();
+		var news = printed.ToString();
+		printed.GetStringBuilder().Clear();
 		return news;
 	}
 
