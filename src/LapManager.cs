@@ -43,7 +43,7 @@ public class LapManager : MonoBehaviour {
 
     void Start()
     {
-        OrigionalColor = new Color(255, 180, 20, 255);
+        OrigionalColor = new Color(255 / 255f, 180 / 255f, 20 / 255f, 1);
         // Timer counts whole seconds, starting 1 second after Start. Each call schedules the next
         // one while LevelDone is false.
         Invoke("TimeFromStart", 1f);
@@ -105,14 +105,15 @@ public class LapManager : MonoBehaviour {
         TotalSettingCoinsEarned.text = ""+totalCoins;
 
         // Exposes the live drift points to other scripts through a static field, refreshed every
-        // frame.
-        SkipingCount = DriftCount;
+        // frame. Once the last lap is in, the finish has paid them, so nothing is left to bank.
+        SkipingCount = NoOfLapsPasses < NoOfLapsToPass ? DriftCount : 0;
         if (Input.GetKey(KeyCode.Escape))
         {
             
             // Escape banks only DriftCount / 24 coins. For example, 1000 drift points bank 41
-            // coins. No time score is added here, and no best time or best score is stored.
-            EdgeCoins = DriftCount / 24;
+            // coins. No time score is added here, and no best time or best score is stored. After
+            // the finish it banks nothing, since the finish has paid the coins.
+            EdgeCoins = NoOfLapsPasses < NoOfLapsToPass ? DriftCount / 24 : 0;
             CoinsEarned = PlayerPrefs.GetInt("CoinsEarned", 0);
             CoinsEarned = CoinsEarned + EdgeCoins;
             PlayerPrefs.SetInt("CoinsEarned", CoinsEarned);
@@ -123,6 +124,12 @@ public class LapManager : MonoBehaviour {
 
         if(RCC_CarControllerV3.NowShowDriftingText==true)
         {
+            // A new drift clears the last one's points at once, so its pending clear can't zero it.
+            if (OneTime == true)
+            {
+                CancelInvoke("RemoveTempDrift");
+                RemoveTempDrift();
+            }
             OneTime = false;
             TempDriftCounterTxt.color = OrigionalColor;
             DriftTemporaryCount = DriftTemporaryCount + 8;
@@ -243,9 +250,9 @@ public class LapManager : MonoBehaviour {
         // drives scoring.
         decimalTime += Time.deltaTime;
         float minutes = Mathf.Floor(decimalTime / 60);
-        float seconds = decimalTime % 60;
+        float seconds = Mathf.Floor(decimalTime % 60);
         // sec is the hundredths of a second. For example, 75.42 s shows "01 : 15 : 42".
-        float sec = (decimalTime * 100) % 100;
+        float sec = Mathf.Floor((decimalTime * 100) % 100);
         TimeTxt.text = string.Format("{0:00} : {1:00} : {2:00}", minutes, seconds, sec);
 
 
@@ -308,8 +315,8 @@ public class LapManager : MonoBehaviour {
                 LevDriftScore.text = "" + DriftCount;
                 LevDriftCoins.text = "" + DriftCount / 24;
                 float minutes = Mathf.Floor(decimalTime / 60);
-                float seconds = decimalTime % 60;
-                float sec = (decimalTime * 100) % 100;
+                float seconds = Mathf.Floor(decimalTime % 60);
+                float sec = Mathf.Floor((decimalTime * 100) % 100);
                 LevFinishTime.text = string.Format("{0:00} : {1:00} : {2:00}", minutes, seconds, sec);
                 switch (LevelNo)
                 {

@@ -138,6 +138,8 @@ public class LevelSelectionScript : MonoBehaviour {
 	{
 		audio.clip=ButtonClickSound;
 		audio.Play();
+		LevelImages[LevelNumber].gameObject.SetActive(false);
+		pic [LevelNumber].gameObject.SetActive (false);
 		if(LevelNumber!=LevelImages.Length-1)
 		{
 			
@@ -164,6 +166,8 @@ public class LevelSelectionScript : MonoBehaviour {
 		
 		audio.clip=ButtonClickSound;
 		audio.Play();
+		LevelImages[LevelNumber].gameObject.SetActive(false);
+		pic [LevelNumber].gameObject.SetActive (false);
 		if(LevelNumber!=0)
 		{
 			LevelNumber=LevelNumber-1;

@@ -49,7 +49,7 @@ public class UiFunctions : MonoBehaviour {
 				GoogleAnalytics.instance.LogScreen ("level8");
 			else if (Application.loadedLevel == 10)
 
-				GoogleAnalytics.instance.LogScreen ("level10");
+				GoogleAnalytics.instance.LogScreen ("level9");
 
 		}
 		if(Application.loadedLevel<2)

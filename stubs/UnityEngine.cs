@@ -20,12 +20,14 @@ namespace UnityEngine
 		public static bool quit;
 		internal static int? pending;
 		static List<GameObject> kept = new List<GameObject>();
-		static List<(MonoBehaviour owner, double at, Action run)> timers = new List<(MonoBehaviour, double, Action)>();
+		static List<(MonoBehaviour owner, double at, Action run, string method)> timers = new List<(MonoBehaviour, double, Action, string)>();
 		static double now;
 
 		internal static void Keep(GameObject target) { kept.Add(target); }
 
-		internal static void After(MonoBehaviour owner, float seconds, Action run) { timers.Add((owner, now + seconds, run)); }
+		internal static void After(MonoBehaviour owner, float seconds, Action run, string method = null) { timers.Add((owner, now + seconds, run, method)); }
+
+		internal static void Cancel(MonoBehaviour owner, string method) { timers.RemoveAll(t => t.owner == owner && t.method == method); }
 
 		internal static void Step(MonoBehaviour owner, IEnumerator routine)
 		{
@@ -154,7 +156,8 @@ namespace UnityEngine
 				m.Invoke(this, BindingFlags.DoNotWrapExceptions, null, m.GetParameters().Length == 0 ? null : new[] { value }, null);
 		}
 
-		public void Invoke(string methodName, float time) { Engine.After(this, time, () => Message(methodName)); }
+		public void Invoke(string methodName, float time) { Engine.After(this, time, () => Message(methodName), methodName); }
+		public void CancelInvoke(string methodName) { Engine.Cancel(this, methodName); }
 		public void StartCoroutine(IEnumerator routine) { Engine.Step(this, routine); }
 	}
 

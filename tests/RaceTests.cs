@@ -76,6 +76,8 @@ public class RaceTests
 		Assert.Equal(120, PlayerPrefs.GetInt("CoinsEarned"));
 		Assert.Equal(2880, PlayerPrefs.GetInt("BestScoreLevel1"));
 		Assert.Equal(6, PlayerPrefs.GetInt("BestFinishTimeLevel1"));
+		play.Run("hold Escape 0.1");
+		Assert.Equal(120, PlayerPrefs.GetInt("CoinsEarned"));
 	}
 
 	[Fact]
@@ -92,6 +94,8 @@ public class RaceTests
 		Assert.Equal(new[] { "35000", "1458", "35000", "1000000", "1458" }, new[] { "LevTimeScore", "LevTimeCoins",
 			"LevTotalScore", "LevelBestScore", "LevCoinsEarned" }.Select(Play.Text));
 		Assert.False(Play.Find("New").activeSelf);
+		Assert.Equal(1458, PlayerPrefs.GetInt("CoinsEarned"));
+		play.Run("click UiFunctions.Home");
 		Assert.Equal(1458, PlayerPrefs.GetInt("CoinsEarned"));
 	}
 

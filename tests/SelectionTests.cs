@@ -69,7 +69,7 @@ public class SelectionTests
 	{
 		var play = At("LevelSelection", 0, "click LevelSelectionScript.PreviousVehicle");
 		var image = Play.Find("LevelImages8").GetComponent<Image>();
-		Assert.True(image.gameObject.activeSelf);
+		Assert.Equal(new[] { 8 }, ActiveOf("LevelImages"));
 		Assert.Equal(Color.blue, image.color);
 		Assert.Equal(new[] { 8 }, ActiveOf("pic"));
 		Assert.Equal("1,50,000", Play.Text("VehiclePrice"));
@@ -78,7 +78,8 @@ public class SelectionTests
 		Assert.Equal(Color.white, image.color);
 		play.Run("click LevelSelectionScript.NextVehicle");
 		Assert.Equal(Color.blue, Play.Find("LevelImages0").GetComponent<Image>().color);
-		Assert.False(Play.Find("pic0").activeSelf);
+		Assert.Equal(new[] { 0 }, ActiveOf("LevelImages"));
+		Assert.Empty(ActiveOf("pic"));
 		Assert.True(Play.Find("SelectBtnPanel").activeSelf);
 	}
 
