@@ -768,8 +768,6 @@ public class LapManager : MonoBehaviour {
 
     void LevelCompleted()
     {
-        float waitTime = UnityEngine.Random.Range(0f, 2.5f);
-
         Advertisement.Show();
         LevelComplete.gameObject.SetActive(true);
     }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Runtime.CompilerServices;
 using UnityEngine.UI;
 
 /// <summary>

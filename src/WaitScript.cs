@@ -15,9 +15,6 @@ public class WaitScript : MonoBehaviour {
 
 		timer-=Time.deltaTime;
 
-		int time;
-		time=Mathf.RoundToInt(timer);
-
 		if(timer<0)
 		{
 			Canvas.SetActive(true);
