@@ -251,9 +251,9 @@ public class LapManager : MonoBehaviour {
         decimalTime += Time.deltaTime;
         float minutes = Mathf.Floor(decimalTime / 60);
         float seconds = Mathf.Floor(decimalTime % 60);
-        // sec is the hundredths of a second. For example, 75.42 s shows "01 : 15 : 42".
-        float sec = Mathf.Floor((decimalTime * 100) % 100);
-        TimeTxt.text = string.Format("{0:00} : {1:00} : {2:00}", minutes, seconds, sec);
+        // For example, 75.42 s shows "01 : 15 : 42".
+        float hundredths = Mathf.Floor((decimalTime * 100) % 100);
+        TimeTxt.text = string.Format("{0:00} : {1:00} : {2:00}", minutes, seconds, hundredths);
 
 
 
@@ -316,8 +316,8 @@ public class LapManager : MonoBehaviour {
                 LevDriftCoins.text = "" + DriftCount / 24;
                 float minutes = Mathf.Floor(decimalTime / 60);
                 float seconds = Mathf.Floor(decimalTime % 60);
-                float sec = Mathf.Floor((decimalTime * 100) % 100);
-                LevFinishTime.text = string.Format("{0:00} : {1:00} : {2:00}", minutes, seconds, sec);
+                float hundredths = Mathf.Floor((decimalTime * 100) % 100);
+                LevFinishTime.text = string.Format("{0:00} : {1:00} : {2:00}", minutes, seconds, hundredths);
                 switch (LevelNo)
                 {
                     

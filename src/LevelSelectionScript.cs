@@ -156,10 +156,10 @@ public class LevelSelectionScript : MonoBehaviour {
 	}
 	IEnumerator WaitForToChange()
 	{
-		Image opicity=LevelImages[LevelNumber].gameObject.GetComponent<Image>();
-		opicity.color=Color.blue;
+		Image image=LevelImages[LevelNumber].gameObject.GetComponent<Image>();
+		image.color=Color.blue;
 		yield return new WaitForSeconds(1.5f);
-		opicity.color=Color.white;
+		image.color=Color.white;
 	}
 	public void PreviousVehicle()
 	{

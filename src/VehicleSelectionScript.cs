@@ -382,8 +382,8 @@ public class VehicleSelectionScript : MonoBehaviour
         // car to spawn.
         PlayerPrefs.SetInt("SelectedVehicle", this.VehicleNumber);
         this.LoadImage.gameObject.SetActive(true);
-        // Loads build index 2, so the racing scene must stay at that position in the build
-        // settings.
+        // Loads build index 2, so the level selection scene must stay at that position in the
+        // build settings.
         Application.LoadLevel(2);
         AdManager.Instance.ShowBanner();
         AdManager.Instance.BannerStartApp();
